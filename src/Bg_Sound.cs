@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members and adds no behaviour of its own.
+/// </summary>
+[System.Serializable]
+public class Bg_Sound : MonoBehaviour
+{
+	
+}
