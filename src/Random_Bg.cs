@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Holds background textures and a range; Start does nothing with them.
-/// </summary>
 [System.Serializable]
 public class Random_Bg : MonoBehaviour {
     public Texture[] bg;
@@ -10,6 +7,7 @@ public class Random_Bg : MonoBehaviour {
   
     void Start()
     {
+        renderer.material.mainTexture = bg[Random.Range(0, randRange)];
     }
 
 }
