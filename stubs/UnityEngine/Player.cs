@@ -46,7 +46,8 @@ namespace UnityEngine
 					b.started = true;
 					Send(b, "Start");
 				}
-			foreach (MonoBehaviour b in Behaviours()) Send(b, "Update");
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.started) Send(b, "Update");
 			foreach (var timer in timers.ToArray())
 				if (!timer.owner.alive) timers.Remove(timer);
 				else if (timer.at <= clock + 1e-6)
