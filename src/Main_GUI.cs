@@ -94,7 +94,7 @@ public class Main_GUI : MonoBehaviour
 			leader_board.SetActive(true);
 		}
 		if (GUI.Button(new Rect(Swidth - 20 - 283, Sheight - 20 - 101 - 100 + effect, 283, 101), string.Empty, gui.GetStyle("More_B"))) {
-			audio.Play();
+			if (PlayerPrefs.GetInt("SoundFx", 1) == 1) audio.Play();
 			ShowMoreGames();
 		}
 		// This screen uses the MusicOn and MusicOff styles, which differ from the game screen's

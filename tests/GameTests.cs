@@ -130,6 +130,22 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void PlatformTiltsNoFurtherThan45Degrees()
+	{
+		StartGame();
+		Transform platform = GameObject.Find("Platform").transform;
+		Quaternion tilt = Quaternion.identity;
+		tilt.eulerAngles = new Vector3(0, 0, 60);
+		platform.localRotation = tilt;
+		Run("wait 0.1");
+		Assert.Equal(45, platform.localRotation.eulerAngles.z, 3);
+		tilt.eulerAngles = new Vector3(0, 0, -60);
+		platform.localRotation = tilt;
+		Run("wait 0.1");
+		Assert.Equal(315, platform.localRotation.eulerAngles.z, 3);
+	}
+
+	[Fact]
 	public void HitSoundPlaysOncePerPiece()
 	{
 		StartGame();

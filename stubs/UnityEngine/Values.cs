@@ -1,4 +1,6 @@
 // Stand-in of the Unity engine: the value types that src/ uses, with only the operators it calls.
+using System;
+
 namespace UnityEngine
 {
 	public struct Vector2
@@ -28,6 +30,33 @@ namespace UnityEngine
 	{
 		public static readonly Quaternion identity = new Quaternion { w = 1 };
 		public float x, y, z, w;
+
+		// Degrees in [0, 360), applied about z, then x, then y.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float ax = (float)Math.Asin(Math.Clamp(-2 * (y * z - x * w), -1, 1)), ay = (float)Math.Atan2(2 * (x * z + y * w), 1 - 2 * (x * x + y * y)), az = (float)Math.Atan2(2 * (x * y + z * w), 1 - 2 * (x * x + z * z));
+				return new Vector3(Mathf.Repeat(ax * Mathf.Rad2Deg, 360), Mathf.Repeat(ay * Mathf.Rad2Deg, 360), Mathf.Repeat(az * Mathf.Rad2Deg, 360));
+			}
+			set
+			{
+				double hx = value.x * Mathf.Deg2Rad / 2, hy = value.y * Mathf.Deg2Rad / 2, hz = value.z * Mathf.Deg2Rad / 2;
+				double cx = Math.Cos(hx), sx = Math.Sin(hx), cy = Math.Cos(hy), sy = Math.Sin(hy), cz = Math.Cos(hz), sz = Math.Sin(hz);
+				x = (float)(cz * cy * sx + cx * sy * sz);
+				y = (float)(cz * cx * sy - cy * sx * sz);
+				z = (float)(cx * cy * sz - sx * sy * cz);
+				w = (float)(cx * cy * cz + sx * sy * sz);
+			}
+		}
+	}
+
+	public static class Mathf
+	{
+		internal const float Deg2Rad = (float)(Math.PI / 180), Rad2Deg = (float)(180 / Math.PI);
+
+		internal static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+		public static float DeltaAngle(float current, float target) { float delta = Repeat(target - current, 360); return delta > 180 ? delta - 360 : delta; }
 	}
 
 	public struct Color
