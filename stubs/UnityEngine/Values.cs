@@ -36,7 +36,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				float ax = (float)Math.Asin(Math.Clamp(-2 * (y * z - x * w), -1, 1)), ay = (float)Math.Atan2(2 * (x * z + y * w), 1 - 2 * (x * x + y * y)), az = (float)Math.Atan2(2 * (x * y + z * w), 1 - 2 * (x * x + z * z));
+				float[] m = Matrix4x4.TRS(Vector3.zero, this, new Vector3(1, 1, 1)).m;
+				float ax = (float)Math.Asin(Math.Clamp(-m[6], -1, 1)), ay = (float)Math.Atan2(m[2], m[10]), az = (float)Math.Atan2(m[4], m[5]);
 				return new Vector3(Mathf.Repeat(ax * Mathf.Rad2Deg, 360), Mathf.Repeat(ay * Mathf.Rad2Deg, 360), Mathf.Repeat(az * Mathf.Rad2Deg, 360));
 			}
 			set
