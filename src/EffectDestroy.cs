@@ -3,7 +3,7 @@ using System.Collections;
 [System.Serializable]
 public class EffectDestroy : MonoBehaviour{
 	public virtual void  Start (){
-		StartCoroutine_Auto(DellObj());
+		StartCoroutine(DellObj());
 	}
 	
 	public virtual void  Update (){}

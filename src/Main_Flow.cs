@@ -56,7 +56,7 @@ public class Main_Flow : MonoBehaviour
 		if (life_Count <= 0 && game_Play) {
 			game_Play = false;
 			GameOver_Sound.audio.Play();
-			StartCoroutine_Auto(ShowAdsGameOver());
+			StartCoroutine(ShowAdsGameOver());
 		}
 		if (!game_Play && touch_enable.active) touch_enable.active = false;
 		// At most one level per frame. Thresholds run 300, 800, 1300 and so on, so passing 300
@@ -68,7 +68,7 @@ public class Main_Flow : MonoBehaviour
 			// Both difficulty values stop growing once they reach their caps of 16 and 0.9.
 			if (Drop_handle.rand_limit < 16) Drop_handle.rand_limit = Drop_handle.rand_limit + 4;
 			if (Drop_handle.bar_speed < 0.9f) Drop_handle.bar_speed = Drop_handle.bar_speed + 0.1f;
-			StartCoroutine_Auto(LevelUp());
+			StartCoroutine(LevelUp());
 		}
 		if (total_Points > PlayerPrefs.GetInt("HighScore", 0)) PlayerPrefs.SetInt("HighScore", total_Points);
 		// Scaled deltaTime keeps the combo window from running down while paused. The count clears

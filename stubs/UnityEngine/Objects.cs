@@ -164,8 +164,6 @@ namespace UnityEngine
 			if (routine.MoveNext()) Player.Later(this, (routine.Current as WaitForSeconds)?.seconds ?? 0, () => StartCoroutine(routine));
 		}
 
-		public void StartCoroutine_Auto(IEnumerator routine) { StartCoroutine(routine); }
-
 		public void Invoke(string methodName, float time) { Player.Later(this, time, () => Player.Send(this, methodName)); }
 	}
 
