@@ -85,8 +85,7 @@ public class Main_Flow : MonoBehaviour
 		// Each smash reopens the combo window.
 		timer = Combo_Time;
 		if (PlayerPrefs.GetInt("SoundFx", 1) == 1) {
-			Object _clip = Resources.Load("Sounds/DestroyGlass");
-			audio.clip = (AudioClip)_clip;
+			audio.clip = (AudioClip)Resources.Load("Sounds/DestroyGlass");
 			audio.Play();
 		}
 		Combo_++;
